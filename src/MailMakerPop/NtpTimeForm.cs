@@ -107,6 +107,36 @@ namespace MailMakerPop
             thread.Abort();
         }
 
+        private void ThreadProc(object obj)
+        {
+            Param2 param = (Param2)obj;
+            try
+            {
+                //SNTPの要求 (LI=0, VN=3, Mode=3 クライアント)
+                byte[] data = new byte[48];
+                data[0] = 0x1B;
+
+                using (UdpClient udp = new UdpClient())
+                {
+                    udp.Client.ReceiveTimeout = 5000;
+                    udp.Connect(param.str01, 123);
+                    udp.Send(data, data.Length);
+
+                    System.Net.IPEndPoint ep = null;
+                    data = udp.Receive(ref ep);
+                }
+
+                //送信タイムスタンプ (40-43バイト目、1900/01/01からの秒数)
+                ulong sec = ((ulong)data[40] << 24) | ((ulong)data[41] << 16) | ((ulong)data[42] << 8) | data[43];
+                DateTime dt = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc).AddSeconds(sec).ToLocalTime();
+                SetText(dt.ToString("yyyy/MM/dd HH:mm:ss"));
+            }
+            catch (Exception)
+            {
+                //繋がらない場合は結果を空のままにする。
+            }
+        }
+
      
     }
     public partial class NtpTimeForm

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using ScriptMakerPS;
 
@@ -82,6 +83,15 @@ class DesktopAlertClass
     {
         int i = Application.OpenForms.Count;
 
+        // 閉じたフォームは一覧から外れるので、後ろから見る。カウント中の題名は "title - N"
+        for (i = i - 1; i >= 0; i--)
+        {
+            Form f = Application.OpenForms[i];
+            if (f.Name == "DesktopAlertForm" && (f.Text == title || Regex.IsMatch(f.Text, "^" + Regex.Escape(title) + " - \\d+$")))
+            {
+                f.Close();
+            }
+        }
     }
 
 }
