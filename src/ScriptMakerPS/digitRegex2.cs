@@ -47,11 +47,7 @@ class digitRegex2
         string op2;
         Regex reg;
         reg = new Regex(Sr , RegexOptions.IgnoreCase | RegexOptions.Singleline);
-        if(reg.IsMatch(op))
-        {
-            ro = ro;
-        }
-        else
+        if(reg.IsMatch(op) == false)
         {
             ro = RegexOptions.None;
         }
