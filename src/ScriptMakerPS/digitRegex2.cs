@@ -135,9 +135,9 @@ class digitRegex2
                      | Multiline
                      | RightToLeft;
 
-        Regex regReplace = new Regex(StrRegex, g);
+        Regex regMatch = new Regex(StrRegex, g);
 
-        m = regReplace.Match(source);
+        m = regMatch.Match(source);
         return m.ToString();
     }
 
